@@ -47,7 +47,7 @@ public class SkinnedMeshCombiner : MonoBehaviour
             subs += smr.sharedMesh.subMeshCount;
         }
 
-        int[] meshIndex = new int[subs];
+        int[] vertexCounts = new int[subs];
 
         for (int i = 0; i < smRenderers.Count; i++)
         {
@@ -79,16 +79,13 @@ public class SkinnedMeshCombiner : MonoBehaviour
                 boneWeights.Add(bWeight);
             }
 
-            CombineInstance ci;
-
-
-            ci = new CombineInstance();
+            CombineInstance ci = new CombineInstance();
             // The vertices are baked into world space. This matches the bindposes taken from each
             // bone's current worldToLocalMatrix.
             ci.transform = smr.transform.localToWorldMatrix;
             ci.mesh = smr.sharedMesh;
 
-            meshIndex[i] = ci.mesh.vertexCount;
+            vertexCounts[i] = ci.mesh.vertexCount;
             combineInstances.Add(ci);
 
             // The source renderer is hidden so the mesh is not drawn twice.
