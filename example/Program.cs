@@ -1,4 +1,4 @@
-// The start: plays the game from NAME and TRACK as the engine would. It builds what the scene files
+// Plays the game from NAME and TRACK as the engine would. It builds what the scene files
 // hold, sends the engine's messages and prints one line per step.
 using System;
 using System.Collections.Generic;

@@ -5,11 +5,11 @@ using BrireLio.EasyMonetizer;
 using UnityEngine;
 using Xunit;
 
-// Each test plays the start as a user runs it and reads what it prints. The tests stand in one
+// Each test runs the example as a user does and reads what it prints. The tests stand in one
 // class, so they run one at a time: the stand-ins keep static state.
-public class JobTests
+public class GameTests
 {
-    public JobTests() => Application.persistentDataPath = Directory.CreateTempSubdirectory().FullName;
+    public GameTests() => Application.persistentDataPath = Directory.CreateTempSubdirectory().FullName;
 
     static string Play(string name, string track)
     {
